@@ -1,0 +1,68 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using System.Diagnostics;
+
+namespace WindowsApplication1
+{
+    public partial class ConvertProgress : Form
+    {
+        private converter thisConverter;
+
+        public ConvertProgress()
+        {
+            InitializeComponent();
+        }
+
+        public void assignConverter(converter c1)
+        {
+
+            thisConverter = c1;
+        }
+
+        /// <summary>
+        /// Whichever way the window closes, the running conversion is cancelled. This form assumes
+        /// assignConverter was called first; otherwise thisConverter is null.
+        /// </summary>
+        private void ConvertProgress_Closing(Object sender, EventArgs e)   
+        {
+            thisConverter.cancel();
+            
+        }
+
+        /// <summary>
+        /// The text built in sb is never used. Only the cancel call has an effect.
+        /// </summary>
+        private void ConvertProgress_FormClosing(object sender, FormClosingEventArgs e)
+        {
+
+            StringBuilder sb = new StringBuilder();
+            sb.AppendFormat("{0} = {1}", "CloseReason", e.CloseReason);
+            sb.AppendLine();
+            sb.AppendFormat("{0} = {1}", "Cancel", e.Cancel);
+            sb.AppendLine();
+
+            thisConverter.cancel();
+
+            
+            
+        }
+
+        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+
+            // Process.Start on a folder path opens it in Explorer through the shell. This is the
+            // same Program Files folder that the thumbnail lookup uses.
+            String path = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Shiki\\converted media";
+
+            Process p = new Process();
+            p.StartInfo.FileName = path;
+            p.Start();
+        }
+
+      
+      
+
+        
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Drawing;
+using System.Threading;
+
+namespace WindowsApplication1
+{
+    /// <summary>
+    /// Owns one player window that runs on its own thread, and rebuilds that window when it has
+    /// been closed.
+    /// </summary>
+    public class mediaPlayer
+    {
+        private string _playerURI;
+        private string _name;
+        private string _thumbnailURI;
+        private int _length;
+        private string _mp4URL;
+        private Image _thumbnailImage;
+
+        public Form2 _frmMediaPlayer = null;
+
+        public Thread ms_oThread = null;
+        System.ComponentModel.BackgroundWorker backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
+
+        public mediaPlayer(string playerURI, string name, string thumbnailURI, int length, string mp4URI, Image thumbnailImage) 
+        {
+            _playerURI = playerURI;
+            _name = name;
+            _thumbnailURI = thumbnailURI;
+            _length = length;
+            _mp4URL = mp4URI;
+            _thumbnailImage = thumbnailImage;
+            // Constructing an instance opens the player window right away.
+            Show();
+        }
+
+        public void ShowForm()
+        {
+            try
+            {
+                _frmMediaPlayer = new Form2();
+                _frmMediaPlayer.Text = "Altalio: " + _name.ToString();
+
+                // Initialize variables here
+                _frmMediaPlayer._thumbnailURL = _thumbnailURI.ToString().Replace("&", "&amp;");
+                _frmMediaPlayer._name = _name.ToString().Replace("&", "&amp;");
+                _frmMediaPlayer._playerURL = _playerURI.ToString().Replace("&", "&amp;");
+                _frmMediaPlayer._length = int.Parse(_length.ToString());
+                _frmMediaPlayer._mp4URL = _mp4URL.ToString();
+                _frmMediaPlayer._thumbnailFile = _thumbnailImage;
+                _frmMediaPlayer.setVideo(_frmMediaPlayer._playerURL, _frmMediaPlayer._name, _frmMediaPlayer._thumbnailURL, _frmMediaPlayer._length,
+                                         _frmMediaPlayer._mp4URL, _frmMediaPlayer._thumbnailFile);
+                _frmMediaPlayer.Show();
+
+                // Runs this thread's message loop, so ShowForm returns only when the player window
+                // closes.
+                System.Windows.Forms.Application.Run(_frmMediaPlayer);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public void CloseForm()
+        {
+            try
+            {
+                ms_oThread.Abort();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+            }
+        }
+
+        public void Show()
+        {
+            try
+            {
+                ms_oThread = new System.Threading.Thread(this.ShowForm);
+                // As a background thread it does not keep the process alive once the main window
+                // exits.
+                ms_oThread.IsBackground = true;
+                // The Flash ActiveX control and Windows Forms need a single-threaded apartment,
+                // and this must be set before Start.
+                ms_oThread.ApartmentState = System.Threading.ApartmentState.STA;
+                ms_oThread.Priority = System.Threading.ThreadPriority.Highest;
+                ms_oThread.Start();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+            }
+        }
+
+        private void axShockwaveFlash1_FlashCall(object sender, AxShockwaveFlashObjects._IShockwaveFlashEvents_FlashCallEvent e)
+        {
+            System.Xml.XmlDocument xmlResult = new System.Xml.XmlDocument();
+            xmlResult.LoadXml(e.request);
+            System.Xml.XmlNodeList nodeList = xmlResult.GetElementsByTagName("arguments");
+
+            // Handle Actionscript Calls Here
+            try
+            {
+                // Every call from the Flash movie advances the main list, whatever its arguments.
+                Form1.staticVar.exListBox1_MoveNext();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+            }
+
+        }
+
+        public void setVideo1(string playerURI, string name, string thumbnailURI, int length, string mp4URI, Image thumbnailImage)
+        {
+            try
+            {
+                _playerURI = playerURI;
+                _name = name;
+                _thumbnailURI = thumbnailURI;
+                _length = length;
+                _mp4URL = mp4URI;
+                _thumbnailImage = thumbnailImage;
+                // The fields are assigned first because Show rebuilds the window from them. A
+                // closed window gets a new thread, and an open one is updated in place.
+                if (_frmMediaPlayer.IsDisposed)
+                {
+                    try
+                    {
+                        ms_oThread.Abort();
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    Show();
+                }
+                else
+                {
+                    _frmMediaPlayer.setVideo(playerURI, name, thumbnailURI, length, mp4URI, thumbnailImage);
+                }
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
+            }
+        }
+    }
+}
