@@ -815,7 +815,7 @@ namespace WindowsApplication1
         /// example, "a.b: c?" becomes "ab c". Dots are dropped too, so any extension has to be
         /// added after this call. An input made only of listed characters returns an empty string.
         /// </summary>
-        private string getLegalFilename(String s)
+        public string getLegalFilename(String s)
         {
             StringBuilder result = new StringBuilder();
             for (int i = 0; i < s.Length; i++)
