@@ -67,7 +67,7 @@ namespace WindowsApplication1
                 Directory.CreateDirectory(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\converted media");
             }
 
-            string config = @""+Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\\\Altalio\\\\config.xml";
+            string config = @""+Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\config.xml";
 
             // The GUID is generated once, on the first run, and saved in a hidden config file.
             // Later runs read it back. If several GUID elements exist, the last one wins. A read
@@ -109,7 +109,7 @@ namespace WindowsApplication1
             
             }
 
-            string playlists=Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\\\Altalio\\\\playlists.xml";
+            string playlists=Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\playlists.xml";
 
             // Creates the default provider list on first run. It has a single "My Downloads"
             // provider whose feed points at library.rss.
@@ -127,7 +127,7 @@ namespace WindowsApplication1
                 }
             }
 
-            playlists = Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\\\Altalio\\\\library.rss";
+            playlists = Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss";
 
             // Creates an empty RSS channel as the library, so reading the library feed never fails
             // on a missing file.
@@ -336,7 +336,7 @@ namespace WindowsApplication1
             else
             {
                 MessageBox.Show("You are not connected to the Internet and will only be able to play your downloaded videos.");
-                v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\\\Altalio\\\\library.rss",false);
+                v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss",false);
             }
 
             // Set only at the end of the constructor, so the static reference never exposes a form
@@ -441,7 +441,7 @@ namespace WindowsApplication1
             {
                 // A missing or unreadable playlists_v2.xml is swallowed, so no playlist entries
                 // are built.
-                XPathDocument doc = new XPathDocument(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles)+"\\\\Altalio\\\\playlists_v2.xml");
+                XPathDocument doc = new XPathDocument(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles)+"\\Altalio\\playlists_v2.xml");
                 XPathNavigator nav = doc.CreateNavigator();
                 XPathNodeIterator it = nav.Select("//playlist");
 
@@ -505,7 +505,7 @@ namespace WindowsApplication1
                 // Program Files, such as the default "library.rss".
                 if (!temp.Tag.ToString().Contains("http"))
                 {
-                    v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\\\Altalio\\\\" + temp.Tag.ToString(), false);
+                    v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\" + temp.Tag.ToString(), false);
                 }
                 else
                 {
@@ -1201,7 +1201,7 @@ namespace WindowsApplication1
             toolStripStatusLabel1.Visible = false;
 
             // Always loads the local library feed, whatever the connection state.
-            v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\\\Altalio\\\\library.rss", false);
+            v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss", false);
 
             try
             {
