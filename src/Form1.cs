@@ -522,6 +522,7 @@ namespace WindowsApplication1
                     hwr1.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-shockwave-flash, */*";
 
                     HttpWebResponse hwResp1 = (HttpWebResponse)hwr1.GetResponse();
+                    hwResp1.Close();
                 }
                 catch (Exception)
                 {
@@ -580,6 +581,7 @@ namespace WindowsApplication1
                     // The search feeds are created only after this request returns. If it throws,
                     // the catch skips all ten searches and the list stays empty.
                     HttpWebResponse hwResp1 = (HttpWebResponse)hwr1.GetResponse();
+                    hwResp1.Close();
                     // One loader for each of the ten slots in videoSearch. Slots 3 to 9 fetch
                     // result pages 1 to 7 of the same site. The query is inserted into these feed
                     // addresses as typed; only the portal request above URL-encodes it.
@@ -1211,6 +1213,7 @@ namespace WindowsApplication1
                 hwr1.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-shockwave-flash, */*";
                 
                 HttpWebResponse hwResp1 = (HttpWebResponse)hwr1.GetResponse();
+                hwResp1.Close();
             }
             catch (Exception)
             {

@@ -76,7 +76,10 @@ namespace WindowsApplication1
             {
                 // A cancelled search discards whatever it collected so that a later search does
                 // not start with stale items in the shared list.
-                Form1.staticVar.videos.Clear();
+                lock (Form1.staticVar.videos)
+                {
+                    Form1.staticVar.videos.Clear();
+                }
 
                 Form1.staticVar.toolStripProgressBar1.Value = 100;
                 Form1.staticVar.toolStripProgressBar1.Visible = false;
@@ -96,31 +99,38 @@ namespace WindowsApplication1
                 Form1.staticVar.exListBox1.BeginUpdate();
                 Form1.staticVar.toolStripStatusLabel1.Visible = true;
 
-                for(int i=0;i<Form1.staticVar.videos.Count;i++)
+                // Loaders that are still running add to the shared list from their own threads, so it
+                // is copied and emptied under a lock.
+                lock (Form1.staticVar.videos)
                 {
-                    Form1.staticVar.exListBox1.Items.Add(Form1.staticVar.videos[i]);
-                    Form1.staticVar.toolStripStatusLabel1.Text = Form1.staticVar.exListBox1.Items.Count.ToString() + " videos";
-                }
-
-                Form1.staticVar.exListBox1.EndUpdate();
-
-                // Several searches can share the same list box. If any of them is still running,
-                // the count label says so instead of showing a final total.
-                for (int i = 0; i < Form1.staticVar.videoSearch.Length; i++)
-                {
-                    if (Form1.staticVar.videoSearch[i] != null)
+                    for(int i=0;i<Form1.staticVar.videos.Count;i++)
                     {
-                        if (Form1.staticVar.videoSearch[i].isBusy() == true)
+                        Form1.staticVar.exListBox1.Items.Add(Form1.staticVar.videos[i]);
+                    }
+                    // Set after the loop, so that the last loader to end shows the total even when
+                    // it brought no items of its own.
+                    Form1.staticVar.toolStripStatusLabel1.Text = Form1.staticVar.exListBox1.Items.Count.ToString() + " videos";
+
+                    Form1.staticVar.exListBox1.EndUpdate();
+
+                    // Several searches can share the same list box. If any of them is still running,
+                    // the count label says so instead of showing a final total.
+                    for (int i = 0; i < Form1.staticVar.videoSearch.Length; i++)
+                    {
+                        if (Form1.staticVar.videoSearch[i] != null)
                         {
-                            Form1.staticVar.toolStripStatusLabel1.Text = Form1.staticVar.exListBox1.Items.Count.ToString() + " videos found - still searching...";
+                            if (Form1.staticVar.videoSearch[i].isBusy() == true)
+                            {
+                                Form1.staticVar.toolStripStatusLabel1.Text = Form1.staticVar.exListBox1.Items.Count.ToString() + " videos found - still searching...";
+                            }
                         }
                     }
+
+
+                    // The shared list is emptied after its items have been copied into the list box,
+                    // so the next search that completes does not add them again.
+                    Form1.staticVar.videos.Clear();
                 }
-
-
-                // The shared list is emptied after its items have been copied into the list box,
-                // so the next search that completes does not add them again.
-                Form1.staticVar.videos.Clear();
                 Form1.staticVar.toolStripProgressBar1.Value = 100;
                 Form1.staticVar.toolStripProgressBar1.Visible = false;
             }
@@ -273,8 +283,12 @@ namespace WindowsApplication1
                                 WebClient wc = new WebClient(); 
                                 Stream stream = wc.OpenRead(thumburlNav.Value);
                                 img = Image.FromStream(stream);
+                                stream.Close();
 
-                                Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", img, url2, thumburlNav.Value, Int32.Parse(durationNav.Value),"",flvVideo));
+                                lock (Form1.staticVar.videos)
+                                {
+                                    Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", img, url2, thumburlNav.Value, Int32.Parse(durationNav.Value),"",flvVideo));
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -343,8 +357,12 @@ namespace WindowsApplication1
                                 WebClient wc = new WebClient();
                                 Stream stream = wc.OpenRead(imgURL);
                                 imgThumb = Image.FromStream(stream);
+                                stream.Close();
 
-                                Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", imgThumb, swfURL, imgURLString, 0, "",""));
+                                lock (Form1.staticVar.videos)
+                                {
+                                    Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", imgThumb, swfURL, imgURLString, 0, "",""));
+                                }
                                 
                             }
                             catch (Exception ex)
@@ -402,8 +420,12 @@ namespace WindowsApplication1
                                 WebClient wc = new WebClient();
                                 Stream stream = wc.OpenRead(thumburlNav.Value);
                                 imgThumb = Image.FromStream(stream);
+                                stream.Close();
 
-                                Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", imgThumb, metacafeURL, thumburlNav.Value, Int32.Parse(durationNav.Value),"",flvVideo));
+                                lock (Form1.staticVar.videos)
+                                {
+                                    Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", imgThumb, metacafeURL, thumburlNav.Value, Int32.Parse(durationNav.Value),"",flvVideo));
+                                }
 
                             }
                             catch (Exception ex)
@@ -480,8 +502,12 @@ namespace WindowsApplication1
                                 WebClient wc = new WebClient();
                                 Stream stream = wc.OpenRead(thumburlNav.Value);
                                 imgThumb = Image.FromStream(stream);
+                                stream.Close();
 
-                                Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", imgThumb, url2, thumburlNav.Value, Int32.Parse(durationStr), "",flvVideo));
+                                lock (Form1.staticVar.videos)
+                                {
+                                    Form1.staticVar.videos.Add(new exListBoxItem(tempId, titleNew.Value, "", imgThumb, url2, thumburlNav.Value, Int32.Parse(durationStr), "",flvVideo));
+                                }
 
                             }
                             catch (Exception ex)
@@ -563,7 +589,8 @@ namespace WindowsApplication1
                                     Uri imgThumbURL = new Uri(thumburlNav.Value.Replace("&amp;", "&"));
                                     WebClient wc = new WebClient();
                                     Stream stream = wc.OpenRead(imgThumbURL);
-                                    imgThumb = Image.FromStream(stream);                               
+                                    imgThumb = Image.FromStream(stream);
+                                    stream.Close();
                                 }
                                 else
                                 {
@@ -588,7 +615,10 @@ namespace WindowsApplication1
                                     newTile = new exListBoxItem(tempId, titleNew.Value, "", imgThumb, url2.Replace("ap~0", "ap~1"), thumburlNav.Value, Int32.Parse(durationNav.Value),"","");
 
                                 }
-                                Form1.staticVar.videos.Add(newTile);
+                                lock (Form1.staticVar.videos)
+                                {
+                                    Form1.staticVar.videos.Add(newTile);
+                                }
 
                                 
                             }
