@@ -39,6 +39,7 @@ namespace WindowsApplication1
             try
             {
                 _frmMediaPlayer = new Form2();
+                _frmMediaPlayer.axShockwaveFlash1.FlashCall += new AxShockwaveFlashObjects._IShockwaveFlashEvents_FlashCallEventHandler(axShockwaveFlash1_FlashCall);
                 _frmMediaPlayer.Text = "Altalio: " + _name.ToString();
 
                 // Initialize variables here
@@ -102,8 +103,12 @@ namespace WindowsApplication1
             // Handle Actionscript Calls Here
             try
             {
-                // Every call from the Flash movie advances the main list, whatever its arguments.
-                Form1.staticVar.exListBox1_MoveNext();
+                // Every call from the Flash movie, whatever its arguments, advances the main list
+                // while Options > Autoplay next video is On.
+                if (Form1.staticVar.playall)
+                {
+                    Form1.staticVar.exListBox1_MoveNext();
+                }
             }
             catch (Exception ex)
             {
