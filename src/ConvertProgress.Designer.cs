@@ -77,6 +77,7 @@ namespace WindowsApplication1
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ConvertProgress";
             this.Text = "Converting:";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ConvertProgress_FormClosing);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);

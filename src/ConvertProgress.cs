@@ -51,12 +51,19 @@ namespace WindowsApplication1
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
 
-            // Process.Start on a folder path opens it in Explorer through the shell. This is the
-            // same Program Files folder that the thumbnail lookup uses.
-            String path = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Shiki\\converted media";
+            // Process.Start on a folder path opens it in the file manager through the shell. This
+            // is the converted media folder that the converter writes to.
+            String path = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\converted media";
 
             Process p = new Process();
             p.StartInfo.FileName = path;
+            // Mono's shell execute does not hand a folder on to xdg-open, so off Windows xdg-open is
+            // started directly.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                p.StartInfo.FileName = "xdg-open";
+                p.StartInfo.Arguments = "\"" + System.IO.Path.GetFullPath(path) + "\"";
+            }
             p.Start();
         }
 

@@ -46,7 +46,7 @@ namespace WindowsApplication1
 
             Assembly currentAssem = Assembly.GetExecutingAssembly();
             // The converter executable is expected in the same folder as this assembly.
-            String assemLoc = currentAssem.Location.Substring(0, currentAssem.Location.LastIndexOf("\\"));
+            String assemLoc = Path.GetDirectoryName(currentAssem.Location);
             converterProcess.StartInfo.FileName = assemLoc + "\\ffmpeg.exe";
             
             String programDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\converted media";
@@ -110,11 +110,15 @@ namespace WindowsApplication1
                 String filePath = ToShortPathName(programDir) + "\\" + generateTargetFileName() + fileExtension;
                 String filePath2 = ToShortPathName(programDir) + "\\" + generateOriginalFileName() + fileExtension;
 
-                // Copy the file and overwrite it if it exists
+                // Copy the file and overwrite it if it exists. Where there are no short names the
+                // two paths are the same, and a copy onto itself would empty the file.
                 try
                 {
-                    System.IO.File.Copy(filePath, filePath2, true);
-                    System.IO.File.Delete(filePath);
+                    if (filePath != filePath2)
+                    {
+                        System.IO.File.Copy(filePath, filePath2, true);
+                        System.IO.File.Delete(filePath);
+                    }
                 }
                 catch (Exception)
                 {

@@ -159,13 +159,13 @@ namespace WindowsApplication1
         }
 
         /// <summary>
-        /// Maps a feed-supplied relative thumbnail name into the application folder under Program
-        /// Files. After normalisation the full path must still start with that folder, so a name
-        /// such as "..\\x.jpg" that resolves outside it is rejected.
+        /// Maps a feed-supplied relative thumbnail name into the data folder that Form1 creates
+        /// under Program Files. After normalisation the full path must still start with that
+        /// folder, so a name such as "..\\x.jpg" that resolves outside it is rejected.
         /// </summary>
         private static string resolveLocalThumbnail(string name)
         {
-            string baseDir = Path.GetFullPath(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Shiki\\");
+            string baseDir = Path.GetFullPath(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\");
             string fullPath = Path.GetFullPath(baseDir + name);
             if (!fullPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
             {
