@@ -456,6 +456,7 @@ namespace WindowsApplication1
                     sub1.Image = image1;
 
                     sub1.Click += new EventHandler(dropDownButtonsClick);
+                    toolStripDropDownButton1.DropDownItems.Add(sub1);
 
                     i++;
                 }
@@ -679,7 +680,17 @@ namespace WindowsApplication1
         {
             // The movie address is placed into a mailto body; "%0A" inserts line breaks in the
             // mail client.
-            Process.Start("mailto:?subject=Check out this video&body="+frmAbout.axShockwaveFlash1.Movie+"%0A%0AThis video brought to you by Altalio%0A%0ABring the video Internet to your desktop with Altalio%0A%0Awww.videoportal.example", "");
+            string mailto = "mailto:?subject=Check out this video&body="+((exListBoxItem)exListBox1.SelectedItem).PlayerURL+"%0A%0AThis video brought to you by Altalio%0A%0ABring the video Internet to your desktop with Altalio%0A%0Awww.videoportal.example";
+            // Mono's shell execute does not hand a URL on to xdg-open, so off Windows xdg-open is
+            // started directly.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + mailto + "\"");
+            }
+            else
+            {
+                Process.Start(mailto, "");
+            }
         }
 
         private void toolStripButton2_Click(object sender, EventArgs e)
@@ -1248,6 +1259,14 @@ namespace WindowsApplication1
         private ToolStripMenuItem onToolStripMenuItem1;
         private ToolStripMenuItem offToolStripMenuItem1;
         private ToolStripButton toolStripDropDownButton2;
+        private ContextMenuStrip contextMenuStrip1;
+        private ToolStripMenuItem moveUpToolStripMenuItem1;
+        private ToolStripMenuItem moveDownToolStripMenuItem1;
+        private ToolStripMenuItem deleteToolStripMenuItem1;
+        private ToolStripMenuItem saveToFavoritesToolStripMenuItem;
+        private ToolStripMenuItem newPlaylistToolStripMenuItem1;
+        private ToolStripMenuItem emailToolStripMenuItem;
+        private ToolStripMenuItem openInNewWindowToolStripMenuItem;
 
         protected override void Dispose(bool disposing)
         {
@@ -1283,7 +1302,16 @@ namespace WindowsApplication1
             this.statusStrip1 = new StatusStrip();
             this.toolTip1 = new ToolTip(this.components);
             this.exListBox1 = new exListBox();
+            this.contextMenuStrip1 = new ContextMenuStrip(this.components);
+            this.moveUpToolStripMenuItem1 = new ToolStripMenuItem();
+            this.moveDownToolStripMenuItem1 = new ToolStripMenuItem();
+            this.deleteToolStripMenuItem1 = new ToolStripMenuItem();
+            this.saveToFavoritesToolStripMenuItem = new ToolStripMenuItem();
+            this.newPlaylistToolStripMenuItem1 = new ToolStripMenuItem();
+            this.emailToolStripMenuItem = new ToolStripMenuItem();
+            this.openInNewWindowToolStripMenuItem = new ToolStripMenuItem();
             this.toolStrip1.SuspendLayout();
+            this.contextMenuStrip1.SuspendLayout();
             this.statusStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -1465,6 +1493,7 @@ namespace WindowsApplication1
             // exListBox1
             // 
             this.exListBox1.BackColor = SystemColors.ControlText;
+            this.exListBox1.ContextMenuStrip = this.contextMenuStrip1;
             this.exListBox1.Cursor = Cursors.Arrow;
             this.exListBox1.DrawMode = DrawMode.OwnerDrawVariable;
             this.exListBox1.FormattingEnabled = true;
@@ -1477,6 +1506,68 @@ namespace WindowsApplication1
             this.exListBox1.DrawItem += new DrawItemEventHandler(this.exListBox1_DrawItem);
             this.exListBox1.SelectedIndexChanged += new EventHandler(this.exListBox1_SelectedIndexChanged);
             this.exListBox1.MouseUp += new MouseEventHandler(this.exListBox1_MouseUp);
+            // 
+            // contextMenuStrip1
+            // 
+            this.contextMenuStrip1.Items.AddRange(new ToolStripItem[] {
+                this.moveUpToolStripMenuItem1,
+                this.moveDownToolStripMenuItem1,
+                this.deleteToolStripMenuItem1,
+                this.saveToFavoritesToolStripMenuItem,
+                this.newPlaylistToolStripMenuItem1,
+                this.emailToolStripMenuItem,
+                this.openInNewWindowToolStripMenuItem});
+            this.contextMenuStrip1.Name = "contextMenuStrip1";
+            this.contextMenuStrip1.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuStrip1_Opening);
+            // 
+            // moveUpToolStripMenuItem1
+            // 
+            this.moveUpToolStripMenuItem1.Image = global::WindowsApplication1.Properties.Resources.arrow_up;
+            this.moveUpToolStripMenuItem1.Name = "moveUpToolStripMenuItem1";
+            this.moveUpToolStripMenuItem1.Text = "Move up";
+            this.moveUpToolStripMenuItem1.Click += new EventHandler(this.moveUpToolStripMenuItem1_Click);
+            // 
+            // moveDownToolStripMenuItem1
+            // 
+            this.moveDownToolStripMenuItem1.Image = global::WindowsApplication1.Properties.Resources.arrow_down;
+            this.moveDownToolStripMenuItem1.Name = "moveDownToolStripMenuItem1";
+            this.moveDownToolStripMenuItem1.Text = "Move down";
+            this.moveDownToolStripMenuItem1.Click += new EventHandler(this.moveDownToolStripMenuItem1_Click);
+            // 
+            // deleteToolStripMenuItem1
+            // 
+            this.deleteToolStripMenuItem1.Image = global::WindowsApplication1.Properties.Resources.delete;
+            this.deleteToolStripMenuItem1.Name = "deleteToolStripMenuItem1";
+            this.deleteToolStripMenuItem1.Text = "Delete";
+            this.deleteToolStripMenuItem1.Click += new EventHandler(this.deleteToolStripMenuItem1_Click);
+            // 
+            // saveToFavoritesToolStripMenuItem
+            // 
+            this.saveToFavoritesToolStripMenuItem.Image = global::WindowsApplication1.Properties.Resources.favorites;
+            this.saveToFavoritesToolStripMenuItem.Name = "saveToFavoritesToolStripMenuItem";
+            this.saveToFavoritesToolStripMenuItem.Text = "Save to favorites";
+            this.saveToFavoritesToolStripMenuItem.Click += new EventHandler(this.saveToFavoritesToolStripMenuItem_Click);
+            // 
+            // newPlaylistToolStripMenuItem1
+            // 
+            this.newPlaylistToolStripMenuItem1.Image = global::WindowsApplication1.Properties.Resources.application_view_list;
+            this.newPlaylistToolStripMenuItem1.Name = "newPlaylistToolStripMenuItem1";
+            this.newPlaylistToolStripMenuItem1.Text = "New playlist...";
+            this.newPlaylistToolStripMenuItem1.Click += new EventHandler(this.newPlaylistToolStripMenuItem1_Click);
+            // 
+            // emailToolStripMenuItem
+            // 
+            this.emailToolStripMenuItem.Image = global::WindowsApplication1.Properties.Resources.sendto;
+            this.emailToolStripMenuItem.Name = "emailToolStripMenuItem";
+            this.emailToolStripMenuItem.Text = "E-mail this video";
+            this.emailToolStripMenuItem.Click += new EventHandler(this.toolStripButton4_Click);
+            // 
+            // openInNewWindowToolStripMenuItem
+            // 
+            this.openInNewWindowToolStripMenuItem.Image = global::WindowsApplication1.Properties.Resources.film_go;
+            this.openInNewWindowToolStripMenuItem.Name = "openInNewWindowToolStripMenuItem";
+            this.openInNewWindowToolStripMenuItem.Text = "Open in new window";
+            this.openInNewWindowToolStripMenuItem.Click += new EventHandler(this.toolStripButton2_Click);
             // 
             // Form1
             // 
@@ -1499,6 +1590,7 @@ namespace WindowsApplication1
             this.Load += new EventHandler(this.Form1_Load);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
+            this.contextMenuStrip1.ResumeLayout(false);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);
