@@ -321,6 +321,11 @@ namespace WindowsApplication1
 
             }
 
+            // Set once setup is done and before the first feed loader starts: the loaders reach
+            // this form through the static reference from their own threads, and a local feed can
+            // be read before the constructor returns. Selecting a video sets it again.
+            staticVar = this;
+
             // Order matters. fillRSSMenu sets connected to false when the channel list cannot be
             // fetched, and that flag is checked just below to choose between the online start feed
             // and the local library.
@@ -338,10 +343,6 @@ namespace WindowsApplication1
                 MessageBox.Show("You are not connected to the Internet and will only be able to play your downloaded videos.");
                 v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss",false);
             }
-
-            // Set only at the end of the constructor, so the static reference never exposes a form
-            // that failed partway through setup. Selecting a video sets it again.
-            staticVar = this;
 
         
         }
