@@ -210,10 +210,16 @@ static class App
     public static void WriteLibrary(string title, int length)
     {
         if (Directory.Exists(Data)) Directory.Delete(Data, true);
+        File.WriteAllText(Data + "library.rss", "<rss version='2.0' xmlns:media='http://search.yahoo.com/mrss'><channel><title>Library</title>"
+            + LocalItem(title, length) + "</channel></rss>");
+    }
+
+    /// <summary>A feed item whose thumbnail is a file in the data folder, which it puts there.</summary>
+    public static string LocalItem(string title, int length)
+    {
         Directory.CreateDirectory(Data + "cache/images");
-        File.Copy(Sites + "/www.grouper.com/thumb.png", Data + "cache/images/local.png");
-        File.WriteAllText(Data + "library.rss", "<rss version='2.0' xmlns:media='http://search.yahoo.com/mrss'><channel><title>Library</title>" +
-            "<item><title>" + title + "</title><media:thumbnail url='cache\\images\\local.png' />" +
-            "<enclosure url='\\Altalio\\cache\\videos\\local.flv' duration='" + length + "' /></item></channel></rss>");
+        File.Copy(Sites + "/www.grouper.com/thumb.png", Data + "cache/images/local.png", true);
+        return "<item><title>" + title + "</title><media:thumbnail url='cache\\images\\local.png' />" +
+            "<enclosure url='\\Altalio\\cache\\videos\\local.flv' duration='" + length + "' /></item>";
     }
 }
