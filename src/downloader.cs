@@ -21,6 +21,7 @@ namespace WindowsApplication1
         /// </summary>
         private DownloadProgress frmDownloadProgress = new DownloadProgress();
         private long _fileLength;
+        private int _lastPercent = -1;
         BackgroundWorker backgroundWorker1 = new BackgroundWorker();
 
         public downloader(string sourceURL, string filePath)
@@ -231,7 +232,7 @@ namespace WindowsApplication1
             return returnbuffer;
         }
         /// <summary>
-        /// Copies in 256-byte chunks and reports progress after each write.
+        /// Copies in 256-byte chunks and reports progress after a write that changes the whole percentage.
         /// </summary>
         private void ReadWriteStream(Stream readStream, Stream writeStream, BackgroundWorker worker, System.ComponentModel.DoWorkEventArgs e)
         {
@@ -275,8 +276,9 @@ namespace WindowsApplication1
                                 // the multiplication.
                                 int percentComplete = (int)((float) currentChunk/(float) _fileLength*100);
 
-                                // Report progress.
-                                backgroundWorker1.ReportProgress(percentComplete);                       
+                                // Report progress only when it changes: a report per chunk floods the window's thread.
+                                if (percentComplete != _lastPercent)
+                                    backgroundWorker1.ReportProgress(_lastPercent = percentComplete);
                             }
                         }
                     }

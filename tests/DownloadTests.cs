@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using WindowsApplication1;
@@ -7,7 +8,15 @@ public class DownloadTests
 {
     static bool Holds(string file, string served)
     {
-        return File.Exists(file) && File.ReadAllBytes(file).SequenceEqual(File.ReadAllBytes(App.Sites + served));
+        try
+        {
+            return File.Exists(file) && File.ReadAllBytes(file).SequenceEqual(File.ReadAllBytes(App.Sites + served));
+        }
+        catch (IOException)
+        {
+            // The downloader still holds the file open.
+            return false;
+        }
     }
 
     [Fact]
@@ -49,5 +58,27 @@ public class DownloadTests
         App.WaitFor(() => !App.OpenForms().Any(f => f is DownloadProgress));
         Assert.False(File.Exists(App.Data + "c.jpg"));
         App.Close(form);
+    }
+
+    [Fact]
+    public void ADownloadOfSeveralMegabytesCompletesAndTheProgramGoesOn()
+    {
+        byte[] video = new byte[8 << 20];
+        new Random(1).NextBytes(video);
+        File.WriteAllBytes(App.Sites + "/video.google.com/large.flv", video);
+        try
+        {
+            Form1 form = App.StartOnline();
+            Form2 player = App.Play(form, 0);
+            App.Ui(player, () => form.downloadFile("http://video.google.com/large.flv", "Large.flv"));
+            App.WaitFor(() => !App.OpenForms().Any(f => f is DownloadProgress), 120);
+            Assert.True(Holds(App.Data + "cache/videos/Large.flv", "/video.google.com/large.flv"));
+            Assert.Contains(form, App.OpenForms());
+            App.Close(form);
+        }
+        finally
+        {
+            File.Delete(App.Sites + "/video.google.com/large.flv");
+        }
     }
 }
