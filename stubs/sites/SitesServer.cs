@@ -50,8 +50,15 @@ public class SitesServer
             byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
             byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 " + (File.Exists(file) ? "200 OK" : "404 Not Found") +
                 "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-            stream.Write(head, 0, head.Length);
-            stream.Write(body, 0, body.Length);
+            try
+            {
+                stream.Write(head, 0, head.Length);
+                stream.Write(body, 0, body.Length);
+            }
+            catch (IOException)
+            {
+                // The program closed the connection first (a cancelled download): this answer ends.
+            }
         }
     }
 }
