@@ -951,8 +951,8 @@ namespace WindowsApplication1
 
         bool emptyVSentry = true;
         /// <summary>
-        /// The box starts out holding the placeholder "Video Search". Only the first click clears
-        /// it; after that, typed text is kept.
+        /// The box starts out holding the placeholder "Video Search". Only the first click (or,
+        /// under Mono, which raises no Click, the first focus) clears it; after that, typed text is kept.
         /// </summary>
         private void toolStripTextBox1_Click_1(object sender, EventArgs e)
         {
@@ -1423,6 +1423,7 @@ namespace WindowsApplication1
             this.toolStripTextBox1.Size = new Size(280, 28);
             this.toolStripTextBox1.Text = "Video Search";
             this.toolStripTextBox1.Click += new EventHandler(this.toolStripTextBox1_Click_1);
+            this.toolStripTextBox1.Enter += new EventHandler(this.toolStripTextBox1_Click_1);
             // 
             // toolStripButton1
             // 

@@ -56,11 +56,11 @@ public class MainWindowTests
         ToolStripTextBox box = App.Get<ToolStripTextBox>(form, "toolStripTextBox1");
         App.Ui(form, delegate
         {
-            box.Text = "cats";
             form.Activate();
             box.Focus();
         });
         App.WaitFor(() => App.Ui(form, () => box.Focused));
+        App.Ui(form, () => box.Text += "cats");
         App.Ui(form, () => App.Call(form, "Form1_KeyPress", form, new KeyPressEventArgs('\r')));
         App.WaitFor(() => !App.Busy(form) && App.Titles(form).Length == 7);
         Assert.Equal(new[] { "Cat Agility Show", "Cat Meets Cucumber", "Cat Plays Piano", "Cats Chasing Laser", "Cats in Boxes", "Ocean Waves at Dawn", "Sleepy Kittens" },
