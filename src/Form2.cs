@@ -7,8 +7,8 @@ using System.Xml.XPath;
 namespace WindowsApplication1
 {
     /// <summary>
-    /// The player window. mediaPlayer runs it on its own thread; the tool strip moves the main
-    /// list's selection and downloads or converts the video that plays.
+    /// The player window. mediaPlayer runs it on its own thread under Windows; the tool strip moves
+    /// the main list's selection and downloads or converts the video that plays.
     /// </summary>
     public class Form2 : Form
     {
@@ -28,9 +28,9 @@ namespace WindowsApplication1
 
         public void setVideo(string playerURL, string name, string thumbnailURL, int length, string mp4URL, Image thumbnailImage)
         {
-            // The main window's thread calls this on a window that belongs to the player thread.
-            // BeginInvoke does not wait, so a player thread that waits on the main window itself
-            // (Previous, Next, a FlashCall) cannot deadlock with it.
+            // Under Windows the main window's thread calls this on a window that belongs to the
+            // player thread. BeginInvoke does not wait, so a player thread that waits on the main
+            // window itself (Previous, Next, a FlashCall) cannot deadlock with it.
             if (InvokeRequired)
             {
                 BeginInvoke(new SetVideo(setVideo), playerURL, name, thumbnailURL, length, mp4URL, thumbnailImage);

@@ -5,8 +5,8 @@ using System.Threading;
 namespace WindowsApplication1
 {
     /// <summary>
-    /// Owns one player window that runs on its own thread, and rebuilds that window when it has
-    /// been closed.
+    /// Owns one player window, which runs on its own thread under Windows, and rebuilds that window
+    /// when it has been closed.
     /// </summary>
     public class mediaPlayer
     {
@@ -53,9 +53,12 @@ namespace WindowsApplication1
                                          _frmMediaPlayer._mp4URL, _frmMediaPlayer._thumbnailFile);
                 _frmMediaPlayer.Show();
 
-                // Runs this thread's message loop, so ShowForm returns only when the player window
-                // closes.
-                System.Windows.Forms.Application.Run(_frmMediaPlayer);
+                // On the player's own thread this runs its message loop, so ShowForm returns only when
+                // the player window closes.
+                if (Thread.CurrentThread == ms_oThread)
+                {
+                    System.Windows.Forms.Application.Run(_frmMediaPlayer);
+                }
             }
             catch (Exception)
             {
@@ -76,6 +79,14 @@ namespace WindowsApplication1
 
         public void Show()
         {
+            // Mono's Windows Forms keeps one hover timer and one caret timer for the whole process,
+            // and two threads that run message loops break them. Off Windows the player window
+            // joins the caller's message loop instead.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                ShowForm();
+                return;
+            }
             try
             {
                 ms_oThread = new System.Threading.Thread(this.ShowForm);

@@ -17,6 +17,8 @@ public class PlayerTests
         Form1 form = App.StartOnline();
         Form2 player = App.Play(form, 1);
         Assert.Equal("Altalio: Bread Baking Basics", App.Ui(player, () => player.Text));
+        // Under Mono the player window runs on the main window's thread: two message loops break its timers.
+        Assert.False(App.Ui(form, () => player.InvokeRequired));
         Assert.Same(player, App.Play(form, 2));
         Assert.Equal("Altalio: Hot Air Balloons", App.Ui(player, () => player.Text));
 
