@@ -65,6 +65,7 @@ namespace WindowsApplication1
                 p.StartInfo.Arguments = "\"" + System.IO.Path.GetFullPath(path) + "\"";
             }
             p.Start();
+            p.Close();
         }
 
       

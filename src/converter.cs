@@ -52,14 +52,20 @@ namespace WindowsApplication1
             String programDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\converted media";
                
             // fileExtension is appended as given, so it must carry its dot. For C:\Videos\My
-            // Clip.flv and ".avi", the output is named from the short-name stem plus ".avi".
-            converterProcess.StartInfo.Arguments = "-i \"" + ToShortPathName(sourceFile) + "\" \"" + ToShortPathName(programDir) + "\\" + generateTargetFileName() + fileExtension + "\"";
+            // Clip.flv and ".avi", the output is named from the short-name stem plus ".avi". -y
+            // overwrites an output of that name, since the hidden window cannot be asked.
+            converterProcess.StartInfo.Arguments = "-y -i \"" + ToShortPathName(sourceFile) + "\" \"" + ToShortPathName(programDir) + "\\" + generateTargetFileName() + fileExtension + "\"";
             converterProcess.StartInfo.WindowStyle = ProcessWindowStyle.Minimized;
             // Overrides the line above; only Hidden takes effect.
             converterProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             converterProcess.Start();
             // Blocks the worker thread until the converter exits, including after cancel kills it.
             converterProcess.WaitForExit();
+            e.Cancel = worker.CancellationPending;
+            if (!e.Cancel && converterProcess.ExitCode != 0)
+            {
+                throw new Exception("The conversion failed: the converter exited with code " + converterProcess.ExitCode + ".");
+            }
             converterProcess.Close();
         }
         public void TranscodeOutputHandler(object sendingProcess, DataReceivedEventArgs outLine)
@@ -93,10 +99,20 @@ namespace WindowsApplication1
             if (e.Error != null)
             {
                 MessageBox.Show(e.Error.Message);
+                frmConverter.Close();
             }
             else if (e.Cancelled)
             {
-                converterProcess.Kill();
+                // cancel has killed the converter already; the output it cut short is not kept.
+                try
+                {
+                    converterProcess.Kill();
+                }
+                catch (Exception)
+                {
+                }
+                String programDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\converted media";
+                System.IO.File.Delete(ToShortPathName(programDir) + "\\" + generateTargetFileName() + fileExtension);
             }
             else
             {
@@ -106,7 +122,7 @@ namespace WindowsApplication1
                 
                 // Renames the short-name output to the original long stem, e.g. "My Clip.avi".
                 // Copy with overwrite replaces an existing file of that name; if the copy or
-                // delete fails, the short-named file remains.
+                // delete fails, the short-named file remains and the error is shown.
                 String filePath = ToShortPathName(programDir) + "\\" + generateTargetFileName() + fileExtension;
                 String filePath2 = ToShortPathName(programDir) + "\\" + generateOriginalFileName() + fileExtension;
 
@@ -120,8 +136,9 @@ namespace WindowsApplication1
                         System.IO.File.Delete(filePath);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message);
                 }
                 
             }
@@ -145,8 +162,8 @@ namespace WindowsApplication1
 
         }
         /// <summary>
-        /// DoWork never sets e.Cancel, so a killed conversion still reaches the normal completion
-        /// branch. Kill throws if the process is null or has exited; the exception is swallowed.
+        /// The killed conversion ends as cancelled. Kill throws if the process is null or has
+        /// exited; the exception is swallowed.
         /// </summary>
         public void cancel()
         {
