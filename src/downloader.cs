@@ -132,18 +132,27 @@ namespace WindowsApplication1
                     }
                     else
                     {
-                        // OpenOrCreate does not truncate: writing starts at offset zero over any
-                        // existing file of that name.
-                        streamLocal = new FileStream(dir, FileMode.OpenOrCreate, FileAccess.Write);
+                        // Create truncates any existing file of that name.
+                        streamLocal = new FileStream(dir, FileMode.Create, FileAccess.Write);
 
                         ReadWriteStream(streamRemote, streamLocal, worker, e);
                     }
                 }
                 catch (Exception error1)
                 {
-                    // Shown here on the worker thread and swallowed, so RunWorkerCompleted sees no
-                    // error and closes the window as it would on success.
-                    MessageBox.Show("file download : " + error1.ToString());
+                    // Passed on, so RunWorkerCompleted shows it and keeps the window open.
+                    throw new Exception("file download : " + error1.Message, error1);
+                }
+                finally
+                {
+                    if (streamRemote != null)
+                    {
+                        streamRemote.Close();
+                    }
+                    if (streamLocal != null)
+                    {
+                        streamLocal.Close();
+                    }
                 }
             }
         }
@@ -266,11 +275,9 @@ namespace WindowsApplication1
                             else
                             {
                                 writeStream.Write(byteBuffer, 0, bytesRead);
+                                // Counts the bytes written, so the last report is 100.
+                                currentChunk += bytesRead;
                                 bytesRead = readStream.Read(byteBuffer, 0, chunkSize);
-                                // Counts whole chunks, not bytesRead. For a 1000-byte file the
-                                // reads give 256, 256, 256 and 232; the reports are 25, 51 and 76,
-                                // and the last is 102, which ProgressChanged skips.
-                                currentChunk += chunkSize;
                                
                                 // The float division keeps the ratio from truncating to 0 before
                                 // the multiplication.
@@ -282,19 +289,19 @@ namespace WindowsApplication1
                             }
                         }
                     }
-                    catch (Exception x)
+                    catch (Exception)
                     {
-                        MessageBox.Show("file download : " + x.ToString());
+                        // A read or write that fails partway is passed on, and downloadFile
+                        // closes the streams.
+                        throw;
                     }
-                    // Reached after a read or write throws as well, since the inner catch only
-                    // shows the error.
                     readStream.Close();
                     writeStream.Close();
                 }
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                MessageBox.Show("file download : " + x.ToString());
+                throw;
             }
         }
         private void InitializeBackgoundWorker()

@@ -26,6 +26,8 @@ public class DownloadTests
         App.ClickChannel(form, "Google Video");
         App.WaitFor(() => !App.Busy(form) && App.Titles(form)[0] == "Ocean Waves at Dawn");
         Form2 player = App.Play(form, 0);
+        // A larger file of the same name is replaced, not written over.
+        File.WriteAllBytes(App.Data + "cache/videos/Ocean Waves at Dawn.flv", new byte[10000]);
         App.Click(player, "toolStripButton3");
         App.WaitFor(() => Holds(App.Data + "cache/videos/Ocean Waves at Dawn.flv", "/video.google.com/videodownload.flv")
             && Holds(App.Data + "cache/images/Ocean Waves at Dawn.jpg", "/video.google.com/thumbnail.png"));
@@ -42,7 +44,7 @@ public class DownloadTests
     }
 
     [Fact]
-    public void DownloadFilePicksTheCacheFolderByExtensionAndRefusesANameThatClimbsOut()
+    public void DownloadFilePicksTheCacheFolderByExtensionRefusesANameThatClimbsOutAndKeepsAFailedOnesWindow()
     {
         Form1 form = App.StartOnline();
         App.Play(form, 0);
@@ -57,6 +59,12 @@ public class DownloadTests
             && Holds(App.Data + "cache/videos/b.jpg.flv", "/video.google.com/thumbnail.png"));
         App.WaitFor(() => !App.OpenForms().Any(f => f is DownloadProgress));
         Assert.False(File.Exists(App.Data + "c.jpg"));
+
+        // A failed download says so and keeps its window open.
+        App.Ui(form, () => form.downloadFile("http://video.google.com/missing.flv", "d.flv"));
+        Assert.Contains("(404) Not Found", App.CloseMessageBox());
+        System.Threading.Thread.Sleep(1000);
+        Assert.Single(App.OpenForms(), f => f is DownloadProgress);
         App.Close(form);
     }
 
