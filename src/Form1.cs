@@ -518,7 +518,7 @@ namespace WindowsApplication1
                 {
                     // The response is not read and any failure is ignored, so this request never
                     // affects loading the feed.
-                    HttpWebRequest hwr1 = (HttpWebRequest)WebRequest.Create(new Uri("http://videoportal.example/channel.aspx?provider=&feed=" + temp.Text.ToString() + "&url=" + HttpUtility.UrlEncode(temp.Tag.ToString()) + "&guid=" + HttpUtility.UrlEncode(AltalioGuid.ToString())));
+                    HttpWebRequest hwr1 = (HttpWebRequest)WebRequest.Create(new Uri("http://videoportal.example/channel.aspx?provider=&feed=" + HttpUtility.UrlEncode(temp.Text.ToString()) + "&url=" + HttpUtility.UrlEncode(temp.Tag.ToString()) + "&guid=" + HttpUtility.UrlEncode(AltalioGuid.ToString())));
                     hwr1.AllowAutoRedirect = true;
                     hwr1.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; FunWebProducts; .NET CLR 1.0.3705; .NET CLR 1.1.4322; Media Center PC 3.1; .NET CLR 2.0.50727)";
                     hwr1.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-shockwave-flash, */*";
@@ -580,10 +580,16 @@ namespace WindowsApplication1
                     hwr1.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; FunWebProducts; .NET CLR 1.0.3705; .NET CLR 1.1.4322; Media Center PC 3.1; .NET CLR 2.0.50727)";
                     hwr1.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-shockwave-flash, */*";
 
-                    // The search feeds are created only after this request returns. If it throws,
-                    // the catch skips all ten searches and the list stays empty.
-                    HttpWebResponse hwResp1 = (HttpWebResponse)hwr1.GetResponse();
-                    hwResp1.Close();
+                    // A failure of this request is ignored, so it never keeps the searches from
+                    // starting.
+                    try
+                    {
+                        HttpWebResponse hwResp1 = (HttpWebResponse)hwr1.GetResponse();
+                        hwResp1.Close();
+                    }
+                    catch (Exception)
+                    {
+                    }
                     // One loader for each of the ten slots in videoSearch. Slots 3 to 9 fetch
                     // result pages 1 to 7 of the same site. The query is inserted into these feed
                     // addresses as typed; only the portal request above URL-encodes it.
@@ -625,8 +631,9 @@ namespace WindowsApplication1
         private void exListBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Sorting and reordering change SelectedIndex, which raises this event. The flag makes
-            // those changes return here without starting playback.
-            if (sorting) return;
+            // those changes return here without starting playback, as does a selection that
+            // ends when its row is removed or the list is cleared.
+            if (sorting || exListBox1.SelectedItem == null) return;
             staticVar = this;
 
             // Length is parsed through its string form. A negative value is clamped to 0 before it

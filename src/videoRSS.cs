@@ -66,11 +66,11 @@ namespace WindowsApplication1
         // the user has cancelled the process midway through.
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // An exception that escaped DoWork lands here. retrieveRSS catches everything itself,
-            // so in practice this branch is reached rarely.
+            // A single feed that could not be loaded lands here, and the list keeps what it shows.
             if (e.Error != null)
             {           
                 MessageBox.Show(e.Error.Message);
+                Form1.staticVar.toolStripProgressBar1.Visible = false;
             }
             else if (e.Cancelled)
             {
@@ -181,17 +181,18 @@ namespace WindowsApplication1
             try
             {
                 // The feed URL is loaded synchronously on the worker thread. Any load or parse
-                // failure falls through to the outer catch, and the worker then ends as completed
-                // with no items.
+                // failure falls through to the outer catch: a single feed that could not be loaded
+                // passes it on, and otherwise the worker ends as completed with the items so far.
                 doc = new XPathDocument(rssFeedStr);
 
                 XPathNavigator nav = doc.CreateNavigator();
                 XPathNodeIterator iter = nav.Select("//rss/channel/item");
 
                 int count = iter.Count;
-                // A feed with no items is treated as a cancellation, so the completion handler
-                // clears state instead of replacing the list with nothing.
-                if (count == 0)
+                // A single feed with no items is treated as a cancellation, so the completion handler
+                // clears state instead of replacing the list with nothing. A search's feed just
+                // ends, since that clearing would drop what the search's other feeds collected.
+                if (count == 0 && !append)
                 {
                     this.cancel();
                     e.Cancel = true;
@@ -651,6 +652,10 @@ namespace WindowsApplication1
             }
             catch (Exception ex)
             {
+                if (!append && doc == null)
+                {
+                    throw;
+                }
             }
            
         }

@@ -42,9 +42,10 @@ public class ContextMenuTests
     }
 
     [Fact]
-    public void DeleteRemovesTheRow()
+    public void DeleteRemovesTheRowEvenWhileItPlays()
     {
         Form1 form = App.StartOnline();
+        App.Play(form, 1);
         RightClick(form, 1);
         App.Click(form, "deleteToolStripMenuItem1");
         Assert.Equal(new[] { "Paper Plane Record", "Hot Air Balloons" }, App.Titles(form));

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using WindowsApplication1;
@@ -50,22 +51,52 @@ public class MainWindowTests
     }
 
     [Fact]
-    public void EnterSearchesAndTheResultsOfEverySearchFeedReplaceTheList()
+    public void EnterSearchesEvenWhenThePortalFailsAndTheResultsOfEverySearchFeedReplaceTheList()
     {
         Form1 form = App.StartOnline();
-        ToolStripTextBox box = App.Get<ToolStripTextBox>(form, "toolStripTextBox1");
-        App.Ui(form, delegate
+        string portal = App.Sites + "/videoportal.example/search.aspx";
+        File.Move(portal, portal + ".off");
+        try
         {
-            form.Activate();
-            box.Focus();
+            ToolStripTextBox box = App.Get<ToolStripTextBox>(form, "toolStripTextBox1");
+            App.Ui(form, delegate
+            {
+                form.Activate();
+                box.Focus();
+            });
+            App.WaitFor(() => App.Ui(form, () => box.Focused));
+            App.Ui(form, () => box.Text += "cats");
+            App.Ui(form, () => App.Call(form, "Form1_KeyPress", form, new KeyPressEventArgs('\r')));
+            App.WaitFor(() => !App.Busy(form) && App.Titles(form).Length == 7);
+            Assert.Equal(new[] { "Cat Agility Show", "Cat Meets Cucumber", "Cat Plays Piano", "Cats Chasing Laser", "Cats in Boxes", "Ocean Waves at Dawn", "Sleepy Kittens" },
+                App.Titles(form).OrderBy(t => t));
+            Assert.Equal("7 videos", Status(form));
+        }
+        finally
+        {
+            File.Move(portal + ".off", portal);
+        }
+        App.Close(form);
+    }
+
+    [Fact]
+    public void AFeedThatFailsSaysSoAndKeepsTheListAndAnEmptySearchFeedKeepsWhatOthersCollected()
+    {
+        Form1 form = App.StartOnline();
+        videoRSS feed = App.Ui(form, () => new videoRSS("http://www.ifilm.com/rss/missing.xml", false));
+        Assert.Contains("(404) Not Found", App.CloseMessageBox());
+        App.WaitFor(() => !App.Ui(form, feed.isBusy));
+        Assert.Equal(3, App.Titles(form).Length);
+
+        File.WriteAllText(App.Data + "empty.rss", "<rss version='2.0'><channel><title>Empty</title></channel></rss>");
+        exListBoxItem collected = App.Items(form)[0];
+        feed = App.Ui(form, delegate
+        {
+            form.videos.Add(collected);
+            return new videoRSS(App.Data + "empty.rss", true);
         });
-        App.WaitFor(() => App.Ui(form, () => box.Focused));
-        App.Ui(form, () => box.Text += "cats");
-        App.Ui(form, () => App.Call(form, "Form1_KeyPress", form, new KeyPressEventArgs('\r')));
-        App.WaitFor(() => !App.Busy(form) && App.Titles(form).Length == 7);
-        Assert.Equal(new[] { "Cat Agility Show", "Cat Meets Cucumber", "Cat Plays Piano", "Cats Chasing Laser", "Cats in Boxes", "Ocean Waves at Dawn", "Sleepy Kittens" },
-            App.Titles(form).OrderBy(t => t));
-        Assert.Equal("7 videos", Status(form));
+        App.WaitFor(() => !App.Ui(form, feed.isBusy));
+        Assert.Equal(4, App.Titles(form).Length);
         App.Close(form);
     }
 
