@@ -42,7 +42,8 @@ namespace WindowsApplication1
             _length = length;
             _mp4URL = mp4URL;
             _thumbnailFile = thumbnailImage;
-            Text = "Altalio: " + name;
+            // mediaPlayer passes the name with "&" escaped as "&amp;".
+            Text = "Altalio: " + name.Replace("&amp;", "&");
             axShockwaveFlash1.Movie = playerURL;
             axShockwaveFlash1.Play();
         }
@@ -75,7 +76,7 @@ namespace WindowsApplication1
             nav.MoveToChild("rss", "");
             nav.MoveToChild("channel", "");
             nav.AppendChild("<item>" +
-                    "<title>" + _name.Replace("&", "&amp;") + "</title>" +
+                    "<title>" + _name + "</title>" +
                     "<media:thumbnail url='cache\\images\\" + fileName.Replace("&", "&amp;") + ".jpg' />" +
                     "<enclosure url='" + (dataFolder + "cache\\videos\\" + fileName).Replace("&", "&amp;") + ".flv' duration='" + _length + "' />" +
                     "</item>");

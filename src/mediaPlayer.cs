@@ -60,8 +60,9 @@ namespace WindowsApplication1
                     System.Windows.Forms.Application.Run(_frmMediaPlayer);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
             }
         }
 
@@ -153,7 +154,8 @@ namespace WindowsApplication1
                 }
                 else
                 {
-                    _frmMediaPlayer.setVideo(playerURI, name, thumbnailURI, length, mp4URI, thumbnailImage);
+                    // Escaped as ShowForm escapes them for a new window.
+                    _frmMediaPlayer.setVideo(playerURI.Replace("&", "&amp;"), name.Replace("&", "&amp;"), thumbnailURI.Replace("&", "&amp;"), length, mp4URI, thumbnailImage);
                 }
             }
             catch (Exception ex)

@@ -200,9 +200,9 @@ static class App
         Ui(form, () => form.exListBox1.SelectedIndex = index);
         string url = Items(form)[index].PlayerURL;
         Form2 player = null;
-        // The first window gets the address with "&" escaped, as mediaPlayer.ShowForm passes it.
+        // The player gets the address with "&" escaped, as mediaPlayer passes it.
         WaitFor(() => (player = form._mediaPlayer == null ? null : form._mediaPlayer._frmMediaPlayer) != null
-            && player.IsHandleCreated && new[] { url, url.Replace("&", "&amp;") }.Contains(Ui(player, () => player.axShockwaveFlash1.Movie)));
+            && player.IsHandleCreated && url.Replace("&", "&amp;") == Ui(player, () => player.axShockwaveFlash1.Movie));
         return player;
     }
 

@@ -19,6 +19,7 @@ public class PlayerTests
         Assert.Equal("Altalio: Bread Baking Basics", App.Ui(player, () => player.Text));
         // Under Mono the player window runs on the main window's thread: two message loops break its timers.
         Assert.False(App.Ui(form, () => player.InvokeRequired));
+        // The open window gets the next address escaped as a new window does (App.Play waits for that).
         Assert.Same(player, App.Play(form, 2));
         Assert.Equal("Altalio: Hot Air Balloons", App.Ui(player, () => player.Text));
 
