@@ -71,6 +71,7 @@ namespace WindowsApplication1
             {           
                 MessageBox.Show(e.Error.Message);
                 Form1.staticVar.toolStripProgressBar1.Visible = false;
+                Form1.staticVar.toolStripStatusLabel1.Visible = true;
             }
             else if (e.Cancelled)
             {
