@@ -155,7 +155,7 @@ namespace WindowsApplication1
             //file path where Binary file will be created.
             string outFile = "AltalioVideoPlayer.swf";
 
-            // Check if Shikivideoplayer.swf exists and if not, create file
+            // Check if AltalioVideoPlayer.swf exists and if not, create file
 
             if (!File.Exists(outFile))
             {
@@ -1069,7 +1069,7 @@ namespace WindowsApplication1
             sorting = true;
             exListBox1.SelectedIndex = -1;
             // The top item cannot move up, so nothing is swapped when it is selected. Moving down
-            // at 970 uses the same rule for the last item.
+            // uses the same rule for the last item.
             if (videoSelection != 0)
             {
                 exListBox1.Items[videoSelection] = exListBox1.Items[videoSelection - 1];
