@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 
@@ -30,17 +29,8 @@ namespace WindowsApplication1
             
         }
 
-        /// <summary>
-        /// The text built in sb is never used. Only the cancel call has an effect.
-        /// </summary>
         private void ConvertProgress_FormClosing(object sender, FormClosingEventArgs e)
         {
-
-            StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("{0} = {1}", "CloseReason", e.CloseReason);
-            sb.AppendLine();
-            sb.AppendFormat("{0} = {1}", "Cancel", e.Cancel);
-            sb.AppendLine();
 
             thisConverter.cancel();
 

@@ -44,11 +44,6 @@ namespace WindowsApplication1
 
 		private void DownloadProgress_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			System.Text.StringBuilder msg = new System.Text.StringBuilder();
-			msg.AppendFormat("{0} = {1}", "CloseReason", e.CloseReason);
-			msg.AppendLine();
-			msg.AppendFormat("{0} = {1}", "Cancel", e.Cancel);
-			msg.AppendLine();
 			thisDownloader.cancel();
 		}
 

@@ -67,7 +67,7 @@ namespace WindowsApplication1
                 Directory.CreateDirectory(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\converted media");
             }
 
-            string config = @""+Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\config.xml";
+            string config = Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\config.xml";
 
             // The GUID is generated once, on the first run, and saved in a hidden config file.
             // Later runs read it back. If several GUID elements exist, the last one wins. A read
@@ -94,7 +94,6 @@ namespace WindowsApplication1
                     XPathNavigator nav1 = doc1.CreateNavigator();
                     XPathNodeIterator it1 = nav1.Select("//GUID");
 
-                        int i = 0;
                     while (it1.MoveNext())
                     {
                         AltalioGuid = new Guid(it1.Current.Value.ToString());
@@ -147,8 +146,6 @@ namespace WindowsApplication1
 
             Assembly appAssembly = Assembly.GetExecutingAssembly();
 
-            string[] names= appAssembly.GetManifestResourceNames();
-            
             //Create Stream object 
             Stream stream = appAssembly.GetManifestResourceStream("WindowsApplication1.AltalioVideoPlayer.swf");
 
@@ -366,7 +363,6 @@ namespace WindowsApplication1
                 // fall back to the library icon.
                 XPathNodeIterator it = nav.Select("//provider");
 
-                int i = 0;
                 while (it.MoveNext())
                 {
                     ToolStripMenuItem sub1 = new ToolStripMenuItem();
@@ -406,7 +402,6 @@ namespace WindowsApplication1
 
                         XPathNodeIterator it2 = it.Current.SelectChildren("feed", "");
 
-                        int j = 0;
                         while (it2.MoveNext())
                         {
                             ToolStripMenuItem sub2 = new ToolStripMenuItem();
@@ -420,12 +415,10 @@ namespace WindowsApplication1
 
 
 
-                            j++;
                         }
                     }
 
 
-                    i++;
                 }
             }
             catch (Exception)
@@ -446,7 +439,6 @@ namespace WindowsApplication1
                 XPathNavigator nav = doc.CreateNavigator();
                 XPathNodeIterator it = nav.Select("//playlist");
 
-                int i = 0;
                 while (it.MoveNext())
                 {
 
@@ -459,7 +451,6 @@ namespace WindowsApplication1
                     sub1.Click += new EventHandler(dropDownButtonsClick);
                     toolStripDropDownButton1.DropDownItems.Add(sub1);
 
-                    i++;
                 }
             }
             catch (Exception)
@@ -469,7 +460,6 @@ namespace WindowsApplication1
 
         private void feed_MouseEnter(object sender, EventArgs e)
         {
-            ToolStripMenuItem temp = (ToolStripMenuItem)sender;
         }
 
         private void dropDownButtonsClick(object sender, EventArgs e)
@@ -806,7 +796,7 @@ namespace WindowsApplication1
                 return;
             }
 
-            downloader download = new downloader(_sourceURL, path);
+            new downloader(_sourceURL, path);
 
         }
 
@@ -828,7 +818,7 @@ namespace WindowsApplication1
 
         public void convertFile(string _sourceFile, string _fileExtension)
         {
-            converter convert = new converter(_sourceFile, _fileExtension);
+            new converter(_sourceFile, _fileExtension);
         }
 
         /// <summary>

@@ -186,7 +186,7 @@ namespace WindowsApplication1
         {
             StringBuilder shortNameBuffer = new StringBuilder(256);
             uint bufferSize = (uint)shortNameBuffer.Capacity;
-            int result = (int)GetShortPathName(longName, shortNameBuffer, bufferSize);
+            GetShortPathName(longName, shortNameBuffer, bufferSize);
 
             return shortNameBuffer.ToString();
         }

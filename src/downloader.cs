@@ -76,7 +76,7 @@ namespace WindowsApplication1
                     string parentDir = dir.Substring(0, dir.LastIndexOf("\\"));
                     // With no backslash in the path, LastIndexOf gives -1 and Substring throws
                     // outside the try, so the error reaches RunWorkerCompleted as e.Error.
-                    DirectoryInfo di = Directory.CreateDirectory(parentDir);
+                    Directory.CreateDirectory(parentDir);
                 }
 
                 Stream streamRemote = null;
@@ -92,18 +92,7 @@ namespace WindowsApplication1
                     webRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; FunWebProducts; .NET CLR 1.0.3705; .NET CLR 1.1.4322; Media Center PC 3.1; .NET CLR 2.0.50727)";
                     webRequest.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-shockwave-flash, */*";
 
-                    string str = null;
-                    for (int i = 0; i < webRequest.Headers.Count; i++)
-                        str = str + webRequest.Headers.Keys[i] + " : " + webRequest.Headers[i] + "\n";
-
                     HttpWebResponse response = (HttpWebResponse)webRequest.GetResponse();
-                    WebHeaderCollection myWebHeaderCollection = response.Headers;
-                    string headerLocation = "";
-                    headerLocation = myWebHeaderCollection["Location"];
-                    
-                    str = null;
-                    for (int i = 0; i < response.Headers.Count; i++)
-                        str = str + response.Headers.Keys[i] + " : " + response.Headers[i] + "\n";
 
                     try
                     {
@@ -115,12 +104,6 @@ namespace WindowsApplication1
                     catch (Exception)
                     {
                     }
-
-                    str = null;
-                    for (int i = 0; i < response.Headers.Count; i++)
-                        str = str + response.Headers.Keys[i] + " : " + response.Headers[i] + "\n";
-
-                    long len1 = response.ContentLength;
 
                     streamRemote = response.GetResponseStream();
 
