@@ -94,7 +94,7 @@ namespace WindowsApplication1
             //
             //DownloadProgress
             //
-            this.AutoScaleDimensions = new System.Drawing.SizeF((float) 8, (float) 16);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 16F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(330, 22);
             this.Controls.Add(this.statusStrip1);

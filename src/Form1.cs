@@ -96,7 +96,7 @@ namespace WindowsApplication1
 
                     while (it1.MoveNext())
                     {
-                        AltalioGuid = new Guid(it1.Current.Value.ToString());
+                        AltalioGuid = new Guid(it1.Current.Value);
                     }
 
                 }
@@ -366,7 +366,7 @@ namespace WindowsApplication1
                 while (it.MoveNext())
                 {
                     ToolStripMenuItem sub1 = new ToolStripMenuItem();
-                    sub1.Text = it.Current.GetAttribute("id", "").ToString();
+                    sub1.Text = it.Current.GetAttribute("id", "");
                         Image image1 = WindowsApplication1.Properties.Resources.library1;
                         switch (sub1.Text)
                         {
@@ -405,8 +405,8 @@ namespace WindowsApplication1
                         while (it2.MoveNext())
                         {
                             ToolStripMenuItem sub2 = new ToolStripMenuItem();
-                            sub2.Text = it2.Current.GetAttribute("id", "").ToString();
-                            sub2.Tag = new RSS_feed(it2.Current.GetAttribute("src", "").ToString());
+                            sub2.Text = it2.Current.GetAttribute("id", "");
+                            sub2.Tag = new RSS_feed(it2.Current.GetAttribute("src", ""));
                             sub2.Image = image1;
 
                             sub2.MouseEnter += new EventHandler(feed_MouseEnter);
@@ -443,8 +443,8 @@ namespace WindowsApplication1
                 {
 
                     ToolStripMenuItem sub1 = new ToolStripMenuItem();
-                    sub1.Text = it.Current.GetAttribute("id", "").ToString();
-                    sub1.Tag = new RSS_feed(it.Current.GetAttribute("src", "").ToString());
+                    sub1.Text = it.Current.GetAttribute("id", "");
+                    sub1.Tag = new RSS_feed(it.Current.GetAttribute("src", ""));
                     Image image1 = WindowsApplication1.Properties.Resources.application_view_list;
                     sub1.Image = image1;
 
@@ -508,7 +508,7 @@ namespace WindowsApplication1
                 {
                     // The response is not read and any failure is ignored, so this request never
                     // affects loading the feed.
-                    HttpWebRequest hwr1 = (HttpWebRequest)WebRequest.Create(new Uri("http://videoportal.example/channel.aspx?provider=&feed=" + HttpUtility.UrlEncode(temp.Text.ToString()) + "&url=" + HttpUtility.UrlEncode(temp.Tag.ToString()) + "&guid=" + HttpUtility.UrlEncode(AltalioGuid.ToString())));
+                    HttpWebRequest hwr1 = (HttpWebRequest)WebRequest.Create(new Uri("http://videoportal.example/channel.aspx?provider=&feed=" + HttpUtility.UrlEncode(temp.Text) + "&url=" + HttpUtility.UrlEncode(temp.Tag.ToString()) + "&guid=" + HttpUtility.UrlEncode(AltalioGuid.ToString())));
                     hwr1.AllowAutoRedirect = true;
                     hwr1.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; SV1; FunWebProducts; .NET CLR 1.0.3705; .NET CLR 1.1.4322; Media Center PC 3.1; .NET CLR 2.0.50727)";
                     hwr1.Accept = "image/gif, image/x-xbitmap, image/jpeg, image/pjpeg, application/vnd.ms-excel, application/vnd.ms-powerpoint, application/msword, application/x-shockwave-flash, */*";
@@ -626,9 +626,8 @@ namespace WindowsApplication1
             if (sorting || exListBox1.SelectedItem == null) return;
             staticVar = this;
 
-            // Length is parsed through its string form. A negative value is clamped to 0 before it
-            // reaches the player.
-            int length = int.Parse(((exListBoxItem)exListBox1.SelectedItem).Length.ToString());
+            // A negative length is clamped to 0 before it reaches the player.
+            int length = ((exListBoxItem)exListBox1.SelectedItem).Length;
             if (length < 0)
             {
                 length = 0;
@@ -694,14 +693,14 @@ namespace WindowsApplication1
         private void toolStripButton2_Click(object sender, EventArgs e)
         {
             Form2 frm = new Form2();
-            frm.Text = "Altalio: " + ((exListBoxItem)exListBox1.SelectedItem).Title.ToString();
+            frm.Text = "Altalio: " + ((exListBoxItem)exListBox1.SelectedItem).Title;
             frm.Show();
             frm.axShockwaveFlash1.Stop();
             
             
             MessageBox.Show("Player stopped");
             frm.axShockwaveFlash1.SAlign = "";
-            frm.axShockwaveFlash1.Movie = ((exListBoxItem)exListBox1.SelectedItem).PlayerURL.ToString();
+            frm.axShockwaveFlash1.Movie = ((exListBoxItem)exListBox1.SelectedItem).PlayerURL;
             frm.axShockwaveFlash1.Play();
 
             
@@ -736,9 +735,9 @@ namespace WindowsApplication1
                 // characters in a title or URL make AppendChild throw, and that is reported in a
                 // message box.
                 nav.AppendChild("<item>" +
-                        "<media:thumbnail url='" + ((exListBoxItem)exListBox1.SelectedItem).ThumbnailURL.ToString().Replace("&", "&amp;") + "' />" +
-                        "<title>" + ((exListBoxItem)exListBox1.SelectedItem).Title.ToString().Replace("&", "&amp;") + "</title>" +
-                        "<enclosure url='" + ((exListBoxItem)exListBox1.SelectedItem).PlayerURL.ToString().Replace("&", "&amp;") + "' length='" + ((exListBoxItem)exListBox1.SelectedItem).Length.ToString() + "' />" +
+                        "<media:thumbnail url='" + ((exListBoxItem)exListBox1.SelectedItem).ThumbnailURL.Replace("&", "&amp;") + "' />" +
+                        "<title>" + ((exListBoxItem)exListBox1.SelectedItem).Title.Replace("&", "&amp;") + "</title>" +
+                        "<enclosure url='" + ((exListBoxItem)exListBox1.SelectedItem).PlayerURL.Replace("&", "&amp;") + "' length='" + ((exListBoxItem)exListBox1.SelectedItem).Length.ToString() + "' />" +
                         
                         "</item>");
 
@@ -988,7 +987,7 @@ namespace WindowsApplication1
             // processed further.
             if (toolStripTextBox1.Focused)
             {
-                if (e.KeyChar == (char)13)
+                if (e.KeyChar == (char)Keys.Enter)
                 {
                     toolStripButton1.PerformClick();
                     e.Handled = true;

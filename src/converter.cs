@@ -74,7 +74,7 @@ namespace WindowsApplication1
             {
                 ++numOutputLines;
                 
-                MessageBox.Show( "Altalio: " + outLine.Data.ToString());
+                MessageBox.Show( "Altalio: " + outLine.Data);
             }
         }
         private void InitializeBackgoundWorker()

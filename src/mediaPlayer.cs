@@ -40,14 +40,14 @@ namespace WindowsApplication1
             {
                 _frmMediaPlayer = new Form2();
                 _frmMediaPlayer.axShockwaveFlash1.FlashCall += new AxShockwaveFlashObjects._IShockwaveFlashEvents_FlashCallEventHandler(axShockwaveFlash1_FlashCall);
-                _frmMediaPlayer.Text = "Altalio: " + _name.ToString();
+                _frmMediaPlayer.Text = "Altalio: " + _name;
 
                 // Initialize variables here
-                _frmMediaPlayer._thumbnailURL = _thumbnailURI.ToString().Replace("&", "&amp;");
-                _frmMediaPlayer._name = _name.ToString().Replace("&", "&amp;");
-                _frmMediaPlayer._playerURL = _playerURI.ToString().Replace("&", "&amp;");
-                _frmMediaPlayer._length = int.Parse(_length.ToString());
-                _frmMediaPlayer._mp4URL = _mp4URL.ToString();
+                _frmMediaPlayer._thumbnailURL = _thumbnailURI.Replace("&", "&amp;");
+                _frmMediaPlayer._name = _name.Replace("&", "&amp;");
+                _frmMediaPlayer._playerURL = _playerURI.Replace("&", "&amp;");
+                _frmMediaPlayer._length = _length;
+                _frmMediaPlayer._mp4URL = _mp4URL;
                 _frmMediaPlayer._thumbnailFile = _thumbnailImage;
                 _frmMediaPlayer.setVideo(_frmMediaPlayer._playerURL, _frmMediaPlayer._name, _frmMediaPlayer._thumbnailURL, _frmMediaPlayer._length,
                                          _frmMediaPlayer._mp4URL, _frmMediaPlayer._thumbnailFile);

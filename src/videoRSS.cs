@@ -247,9 +247,9 @@ namespace WindowsApplication1
                             // wins.
                             while (flvIterator.MoveNext())
                             {
-                                if (flvIterator.Current.GetAttribute("type","").ToString() == "video/x-flv")
+                                if (flvIterator.Current.GetAttribute("type","") == "video/x-flv")
                                 {
-                                    flvVideo = flvIterator.Current.GetAttribute("url", "").ToString();
+                                    flvVideo = flvIterator.Current.GetAttribute("url", "");
                                 }
                             }
 
@@ -401,7 +401,7 @@ namespace WindowsApplication1
                             // flv video
                             XPathNodeIterator flvIterator = titleNav.Select("*[contains(name(), 'media:content')]");
                             flvIterator.MoveNext();
-                            String flvVideo = flvIterator.Current.GetAttribute("url", "").ToString();
+                            String flvVideo = flvIterator.Current.GetAttribute("url", "");
 
                             // duration
                             XPathNodeIterator duration = titleNav.Select("*[contains(name(), 'media:content')]/@duration");
@@ -490,9 +490,9 @@ namespace WindowsApplication1
                             {
                                 // Only the 320-pixel-wide FLV rendition is picked. If there are
                                 // several, the last match wins.
-                                if (flvIterator.Current.GetAttribute("type","").ToString() == "video/x-flv" && flvIterator.Current.GetAttribute("width","").ToString() == "320")
+                                if (flvIterator.Current.GetAttribute("type","") == "video/x-flv" && flvIterator.Current.GetAttribute("width","") == "320")
                                 {
-                                    flvVideo = flvIterator.Current.GetAttribute("url", "").ToString();
+                                    flvVideo = flvIterator.Current.GetAttribute("url", "");
                                 }
                             }
 
@@ -596,7 +596,7 @@ namespace WindowsApplication1
                                 }
                                 else
                                 {
-                                    imgThumb = Image.FromFile(resolveLocalThumbnail(thumburlNav.Value.ToString()));
+                                    imgThumb = Image.FromFile(resolveLocalThumbnail(thumburlNav.Value));
                                 }
 
                               
@@ -628,7 +628,7 @@ namespace WindowsApplication1
                             {
                                 // Unlike the other branches, a failure here shows a message box on
                                 // the worker thread for each failing item.
-                                MessageBox.Show(ex.ToString() + " : " + durationNav.Value.ToString());
+                                MessageBox.Show(ex.ToString() + " : " + durationNav.Value);
                             }
 
                             float totalCount = count;
