@@ -25,7 +25,7 @@ namespace WindowsApplication1
         private delegate void MovePrevious();
         public static Form1 staticVar = null;
         
-        private videoRSS v1;
+        private videoRSS videoFeed;
         /// <summary>
         /// Holds the concurrent search loaders. The size of 10 matches the slots filled in the
         /// search handler, and every cancel loop walks all of them.
@@ -333,12 +333,12 @@ namespace WindowsApplication1
 
             if (connected)
             {
-                v1 = new videoRSS("http://youtube.com/rss/global/top_viewed_today.rss", false);
+                videoFeed = new videoRSS("http://youtube.com/rss/global/top_viewed_today.rss", false);
             }
             else
             {
                 MessageBox.Show("You are not connected to the Internet and will only be able to play your downloaded videos.");
-                v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss",false);
+                videoFeed = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss",false);
             }
 
         
@@ -481,11 +481,11 @@ namespace WindowsApplication1
 
                         }
                     }
-                if (v1 != null)
+                if (videoFeed != null)
                 {
-                    if (v1.isBusy())
+                    if (videoFeed.isBusy())
                     {
-                        v1.cancel();
+                        videoFeed.cancel();
 
                     }
                 }
@@ -497,11 +497,11 @@ namespace WindowsApplication1
                 // Program Files, such as the default "library.rss".
                 if (!temp.Tag.ToString().Contains("http"))
                 {
-                    v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\" + temp.Tag.ToString(), false);
+                    videoFeed = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\" + temp.Tag.ToString(), false);
                 }
                 else
                 {
-                    v1 = new videoRSS(temp.Tag.ToString(), false);
+                    videoFeed = new videoRSS(temp.Tag.ToString(), false);
                 }
 
                 try
@@ -546,11 +546,11 @@ namespace WindowsApplication1
 
                         }
                     }
-                if (v1 != null)
+                if (videoFeed != null)
                 {
-                    if (v1.isBusy())
+                    if (videoFeed.isBusy())
                     {
-                        v1.cancel();
+                        videoFeed.cancel();
 
                     }
                 }
@@ -673,7 +673,7 @@ namespace WindowsApplication1
 
         }
 
-        private void toolStripButton4_Click(object sender, EventArgs e)
+        private void emailToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The movie address is placed into a mailto body; "%0A" inserts line breaks in the
             // mail client.
@@ -690,7 +690,7 @@ namespace WindowsApplication1
             }
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void openInNewWindowToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Form2 frm = new Form2();
             frm.Text = "Altalio: " + ((exListBoxItem)exListBox1.SelectedItem).Title;
@@ -1198,11 +1198,11 @@ namespace WindowsApplication1
 
                     }
                 }
-            if (v1 != null)
+            if (videoFeed != null)
             {
-                if (v1.isBusy())
+                if (videoFeed.isBusy())
                 {
-                    v1.cancel();
+                    videoFeed.cancel();
 
                 }
             }
@@ -1211,7 +1211,7 @@ namespace WindowsApplication1
             toolStripStatusLabel1.Visible = false;
 
             // Always loads the local library feed, whatever the connection state.
-            v1 = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss", false);
+            videoFeed = new videoRSS(Environment.GetFolderPath(System.Environment.SpecialFolder.ProgramFiles) + "\\Altalio\\library.rss", false);
 
             try
             {
@@ -1558,14 +1558,14 @@ namespace WindowsApplication1
             this.emailToolStripMenuItem.Image = global::WindowsApplication1.Properties.Resources.sendto;
             this.emailToolStripMenuItem.Name = "emailToolStripMenuItem";
             this.emailToolStripMenuItem.Text = "E-mail this video";
-            this.emailToolStripMenuItem.Click += new EventHandler(this.toolStripButton4_Click);
+            this.emailToolStripMenuItem.Click += new EventHandler(this.emailToolStripMenuItem_Click);
             // 
             // openInNewWindowToolStripMenuItem
             // 
             this.openInNewWindowToolStripMenuItem.Image = global::WindowsApplication1.Properties.Resources.film_go;
             this.openInNewWindowToolStripMenuItem.Name = "openInNewWindowToolStripMenuItem";
             this.openInNewWindowToolStripMenuItem.Text = "Open in new window";
-            this.openInNewWindowToolStripMenuItem.Click += new EventHandler(this.toolStripButton2_Click);
+            this.openInNewWindowToolStripMenuItem.Click += new EventHandler(this.openInNewWindowToolStripMenuItem_Click);
             // 
             // Form1
             // 

@@ -69,11 +69,11 @@ namespace WindowsApplication1
             String url = sourceURL;
             if (url.Length > 0)
             {
-                string dir = _filePath;
-                if (!Directory.Exists(dir))
+                string filePath = _filePath;
+                if (!Directory.Exists(filePath))
                 {
                     // Try to create the directory.
-                    string parentDir = dir.Substring(0, dir.LastIndexOf("\\"));
+                    string parentDir = filePath.Substring(0, filePath.LastIndexOf("\\"));
                     // With no backslash in the path, LastIndexOf gives -1 and Substring throws
                     // outside the try, so the error reaches RunWorkerCompleted as e.Error.
                     Directory.CreateDirectory(parentDir);
@@ -116,7 +116,7 @@ namespace WindowsApplication1
                     else
                     {
                         // Create truncates any existing file of that name.
-                        streamLocal = new FileStream(dir, FileMode.Create, FileAccess.Write);
+                        streamLocal = new FileStream(filePath, FileMode.Create, FileAccess.Write);
 
                         ReadWriteStream(streamRemote, streamLocal, worker, e);
                     }
@@ -229,7 +229,7 @@ namespace WindowsApplication1
         private void ReadWriteStream(Stream readStream, Stream writeStream, BackgroundWorker worker, System.ComponentModel.DoWorkEventArgs e)
         {
 
-            int currentChunk = 0;
+            int bytesWritten = 0;
 
             int chunkSize = 256;
             byte[] byteBuffer = new byte[chunkSize];
@@ -259,12 +259,12 @@ namespace WindowsApplication1
                             {
                                 writeStream.Write(byteBuffer, 0, bytesRead);
                                 // Counts the bytes written, so the last report is 100.
-                                currentChunk += bytesRead;
+                                bytesWritten += bytesRead;
                                 bytesRead = readStream.Read(byteBuffer, 0, chunkSize);
                                
                                 // The float division keeps the ratio from truncating to 0 before
                                 // the multiplication.
-                                int percentComplete = (int)((float) currentChunk/(float) _fileLength*100);
+                                int percentComplete = (int)((float) bytesWritten/(float) _fileLength*100);
 
                                 // Report progress only when it changes: a report per chunk floods the window's thread.
                                 if (percentComplete != _lastPercent)

@@ -209,8 +209,8 @@ namespace WindowsApplication1
                     }
                     else
                     {
-                        XPathNavigator titleNav = iter.Current;
-                        XPathNodeIterator title = titleNav.Select("title");
+                        XPathNavigator itemNav = iter.Current;
+                        XPathNodeIterator title = itemNav.Select("title");
                         title.MoveNext();
                         XPathNavigator titleNew = title.Current;
 
@@ -218,7 +218,7 @@ namespace WindowsApplication1
                         if (rssFeedStr.Contains("google"))
                         {
                             // Video ID
-                            XPathNodeIterator url = titleNav.Select("guid");
+                            XPathNodeIterator url = itemNav.Select("guid");
                             url.MoveNext();
                             XPathNavigator newUrl = url.Current;
                             String newUrl1 = newUrl.Value;
@@ -233,7 +233,7 @@ namespace WindowsApplication1
                             videoID = newUrl1.Substring(pFrom, pTo - pFrom);
 
                             // Thumbnail
-                            XPathNodeIterator g = titleNav.Select("*[contains(name(), 'media:group')]");
+                            XPathNodeIterator g = itemNav.Select("*[contains(name(), 'media:group')]");
                             g.MoveNext();
                             XPathNavigator gNav = g.Current;
                             XPathNodeIterator thumburl = gNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
@@ -324,7 +324,7 @@ namespace WindowsApplication1
                         // this is for iFilm
                         else if (rssFeedStr.Contains("ifilm"))
                         {
-                            XPathNodeIterator url = titleNav.Select("link");
+                            XPathNodeIterator url = itemNav.Select("link");
                             url.MoveNext();
                             XPathNavigator newUrl = url.Current;
                             int pFrom, pTo;
@@ -338,7 +338,7 @@ namespace WindowsApplication1
                             
                             String swfURL = "http://www.ifilm.com/flash/product/efp/player.swf?flvbaseclip=" + videoID + "&rnd=" + tempId;
 
-                            XPathNodeIterator img = titleNav.Select("description");
+                            XPathNodeIterator img = itemNav.Select("description");
                             img.MoveNext();
                             XPathNavigator gNav = img.Current;
                             // The +1 skips the opening quote after "img src=". The URL is cut so
@@ -394,22 +394,22 @@ namespace WindowsApplication1
                         else if (rssFeedStr.Contains("metacafe"))
                         {
                             // Image URL
-                            XPathNodeIterator thumburl = titleNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
+                            XPathNodeIterator thumburl = itemNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
                             thumburl.MoveNext();
                             XPathNavigator thumburlNav = thumburl.Current;
 
                             // flv video
-                            XPathNodeIterator flvIterator = titleNav.Select("*[contains(name(), 'media:content')]");
+                            XPathNodeIterator flvIterator = itemNav.Select("*[contains(name(), 'media:content')]");
                             flvIterator.MoveNext();
                             String flvVideo = flvIterator.Current.GetAttribute("url", "");
 
                             // duration
-                            XPathNodeIterator duration = titleNav.Select("*[contains(name(), 'media:content')]/@duration");
+                            XPathNodeIterator duration = itemNav.Select("*[contains(name(), 'media:content')]/@duration");
                             duration.MoveNext();
                             XPathNavigator durationNav = duration.Current;
 
                             // swf
-                            XPathNodeIterator videoURL = titleNav.Select("*[contains(name(), 'media:player')]/@url");
+                            XPathNodeIterator videoURL = itemNav.Select("*[contains(name(), 'media:player')]/@url");
                             videoURL.MoveNext();
                             XPathNavigator videoURLNav = videoURL.Current;
                             String metacafeURL = videoURLNav.Value;
@@ -457,12 +457,12 @@ namespace WindowsApplication1
                         else if (rssFeedStr.Contains("dailymotion"))
                         {
                             // Image URL
-                            XPathNodeIterator thumburl = titleNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
+                            XPathNodeIterator thumburl = itemNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
                             thumburl.MoveNext();
                             XPathNavigator thumburlNav = thumburl.Current;
 
                             // Duration
-                            XPathNodeIterator media = titleNav.Select("*[contains(name(), 'media:group')]");
+                            XPathNodeIterator media = itemNav.Select("*[contains(name(), 'media:group')]");
                             media.MoveNext();
                             XPathNavigator mediaNav = media.Current;
                             XPathNodeIterator duration = mediaNav.Select("*[contains(name(), 'media:content')]/@duration");
@@ -477,7 +477,7 @@ namespace WindowsApplication1
 
 
                             // Video URL
-                            XPathNodeIterator videoURL = titleNav.Select("guid");
+                            XPathNodeIterator videoURL = itemNav.Select("guid");
                             videoURL.MoveNext();
                             XPathNavigator videoURLNav = videoURL.Current;
                             String url2 = videoURLNav.Value;
@@ -538,7 +538,7 @@ namespace WindowsApplication1
                         else
                         {
                             // Video URL
-                            XPathNodeIterator url = titleNav.Select("enclosure/@url");
+                            XPathNodeIterator url = itemNav.Select("enclosure/@url");
                             url.MoveNext();
                             XPathNavigator newUrl = url.Current;
                             String url2 = newUrl.Value;
@@ -556,25 +556,25 @@ namespace WindowsApplication1
                             XPathNavigator durationNav = null;
                             if (newUrl.Value.Contains("youtube") || newUrl.Value.Contains("google") || newUrl.Value.Contains("dailymotion"))
                             {
-                                XPathNodeIterator durations = titleNav.Select("enclosure/@duration");
+                                XPathNodeIterator durations = itemNav.Select("enclosure/@duration");
                                 durations.MoveNext();
                                 durationNav = durations.Current;
                             }
                             else if(newUrl.Value.Contains("grouper"))
                             {
-                                XPathNodeIterator durations = titleNav.Select("*[contains(name(), 'media:content')]/@duration");
+                                XPathNodeIterator durations = itemNav.Select("*[contains(name(), 'media:content')]/@duration");
                                 durations.MoveNext();
                                 durationNav = durations.Current;
                             }
                             else
                             {
-                                XPathNodeIterator durations = titleNav.Select("enclosure/@duration");
+                                XPathNodeIterator durations = itemNav.Select("enclosure/@duration");
                                 durations.MoveNext();
                                 durationNav = durations.Current;
                             }
 
                             // Image URL
-                            XPathNodeIterator thumburl = titleNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
+                            XPathNodeIterator thumburl = itemNav.Select("*[contains(name(), 'media:thumbnail')]/@url");
                             thumburl.MoveNext();
                             XPathNavigator thumburlNav = thumburl.Current;
 

@@ -109,8 +109,8 @@ static class App
 
     public static bool Busy(Form1 form)
     {
-        videoRSS v1 = Get<videoRSS>(form, "v1");
-        return Ui(form, () => (v1 != null && v1.isBusy()) || form.videoSearch.Any(v => v != null && v.isBusy()));
+        videoRSS videoFeed = Get<videoRSS>(form, "videoFeed");
+        return Ui(form, () => (videoFeed != null && videoFeed.isBusy()) || form.videoSearch.Any(v => v != null && v.isBusy()));
     }
 
     public static void Ui(Control control, Action action)
